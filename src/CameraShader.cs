@@ -1,0 +1,31 @@
+using UnityEngine;
+using System.Collections;
+
+public class CameraShader : MonoBehaviour {
+	public Material mat;
+	float speed;
+	public float acc;
+	[HideInInspector]public bool isFade;
+
+	void OnRenderImage (RenderTexture source, RenderTexture destination) {
+		// Every rendered frame is drawn through mat.
+		Graphics.Blit (source, destination, mat);
+	}
+
+	IEnumerator Fade () {
+		isFade = true;
+		do {
+			// acc is the rise of _TransVal per second: with acc 0.5, the fade takes 2 s. speed is
+			// not reset, so re-enabling resumes from its last value.
+			speed += acc * Time.deltaTime;
+			speed = Mathf.Clamp01 (speed);
+			mat.SetFloat ("_TransVal", speed);
+			yield return new WaitForEndOfFrame ();
+		} while (speed < 1);
+		isFade = false;
+	}
+
+	void OnEnable () {
+		StartCoroutine (Fade ());
+	}
+}
