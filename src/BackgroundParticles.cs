@@ -4,7 +4,7 @@ public class BackgroundParticles : MonoBehaviour {
 	private ParticleSystemRenderer[] bgParticleRend;
 	public Sprite spr;
 	public Sprite DefaultSpr;
-	void Awake() {
+	public void Awake() {
 		if (PlayerPrefs.GetInt ("CurrentTheme") >= 1) {
 			object[] objs = Resources.LoadAll ("Textures/Themes", typeof(Sprite));
 

@@ -153,6 +153,7 @@ public class StarMovement : MonoBehaviour {
 
 		// The count is raised only after the star reaches the counter.
 		gm.starCount += 1;
+		PlayerPrefs.SetInt ("Star", PlayerPrefs.GetInt ("Star") + 1);								//into the bank
 		gm.StarUpdate ();																//update star value
 		Destroy (gameObject);
 	}
