@@ -77,6 +77,7 @@ public static class Program {
 			}
 			Input.Press (key);
 			Host.Frame ();
+			Host.Frame ();
 			break;
 		case "click":
 			GameObject go = Find (arg);

@@ -274,6 +274,16 @@ public class ShopManager : MonoBehaviour {
 
 
 	public void BuyStarButton() {
+		UM_InAppPurchaseManager.Purchase ("stars_100", OnStarsPurchased);
+	}
+
+	// A paid purchase adds 100 stars, the price step of LoadItems.
+	void OnStarsPurchased(bool paid) {
+		if (paid) {
+			PlayerPrefs.SetInt ("Star", PlayerPrefs.GetInt ("Star") + 100);
+			DisplayScore ();
+			LoadItems (selectiveIndex);
+		}
 	}
 
 
