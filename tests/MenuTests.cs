@@ -29,4 +29,18 @@ public class MenuTests : Play {
 		Run ("wait 2.1", "key Escape");
 		Assert.True (Host.quit);
 	}
+
+	[Fact]
+	public void MusicFlipsMuteItsIconAndTheVolumes () {
+		Open ("MainMenu");
+		Assert.Contains ("Music: MusicOff", Run ("wait 2.1", "click Music"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("Mute"));
+		Assert.Equal (0, Find<AudioSource> ("AudioController").volume);
+		Open ("GameScene");
+		Assert.Equal (0, Find<AudioSource> ("AudioController").volume);
+		Open ("MainMenu");
+		Assert.Contains ("Music: MusicOff", Run ("wait 2.1"));
+		Assert.Contains ("Music: MusicOn", Run ("click Music"));
+		Assert.Equal (1, Find<AudioSource> ("AudioController").volume);
+	}
 }

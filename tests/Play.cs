@@ -1,4 +1,6 @@
 // Builds the scenes through example/ and plays them with the start's commands.
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -10,7 +12,7 @@ public abstract class Play {
 	protected Play () {
 		Host.Reset ();
 		PlayerPrefs.DeleteAll ();
-		Random.InitState (7);
+		UnityEngine.Random.InitState (7);
 		Scenes.Register ();
 	}
 
@@ -29,5 +31,18 @@ public abstract class Play {
 
 	protected static T Find<T> (string name) {
 		return Host.Objects.First (go => go.name == name).GetComponent<T> ();
+	}
+
+	// What the stand-ins logged while the action ran.
+	protected static string Logged (Action action) {
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter ();
+		Console.SetOut (log);
+		try {
+			action ();
+		} finally {
+			Console.SetOut (console);
+		}
+		return log.ToString ();
 	}
 }
