@@ -5,8 +5,8 @@ using System.IO;
 using System.Linq;
 
 namespace UnityEngine {
-	public enum KeyCode { None, Space, Escape, Return }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { None, Space, Escape }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch {
 		public TouchPhase phase;

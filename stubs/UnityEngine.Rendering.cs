@@ -35,7 +35,6 @@ namespace UnityEngine {
 		}
 		public Color GetColor (string property) { return colors.ContainsKey (property) ? colors [property] : new Color (); }
 		public void SetColor (string property, Color color) { colors [property] = color; }
-		public float GetFloat (string property) { return floats.ContainsKey (property) ? floats [property] : 0; }
 		public void SetFloat (string property, float value) { floats [property] = value; }
 	}
 
@@ -76,7 +75,6 @@ namespace UnityEngine {
 			set { positions = new Vector3[value]; }
 		}
 		public void SetPosition (int index, Vector3 position) { positions [index] = position; }
-		public Vector3 GetPosition (int index) { return positions [index]; }
 	}
 
 	// Orthographic, size 5, looking down z.

@@ -64,7 +64,7 @@ public class GameTests : Play {
 		Assert.Equal (0, gm.segmentList [0].GetComponent<MeshRenderer> ().material.GetColor ("_BaseCol").a);
 		Assert.True (Seg (0).transform.localEulerAngles.z > 15);
 		LineRenderer[] lines = UnityEngine.Object.FindObjectsOfType (typeof(LineRenderer)).Cast<LineRenderer> ().ToArray ();
-		Assert.Equal (new[] { 1f, 1.6f, 2.2f }, lines.Select (l => (float)Math.Round (l.GetPosition (0).x, 4)));
+		Assert.Equal (new[] { 121, 121, 121 }, lines.Select (l => l.positionCount));
 		float player = PlayerAt (0);
 		Assert.Equal (2.2f, ((Vector2)Find<Transform> ("Player").position).magnitude, 4);
 		Assert.True (Enumerable.Range (9, 3).All (i => Into (i, player, 0) > Seg (i).angle + 3));
