@@ -5,7 +5,7 @@ using UnityEngine.Events;
 namespace UnityEngine.UI {
 	public class Text : Behaviour {
 		public string text = "";
-		public Color color = Color.white;
+		public Color color = new Color (1, 1, 1);
 	}
 
 	public class Image : Behaviour {
