@@ -248,6 +248,7 @@ public class GameManager : MonoBehaviour {
 			{
 				segMat.SetColor("_BaseCol" ,new Color(segCol.r,segCol.g, segCol.b, Mathf.Lerp(0, 1,(targetRad - rad) * 1 / (segmentDia + circleGap))));
 			}
+			Destroy (seg.GetComponent<MeshFilter>().mesh);
 			seg.GetComponent<MeshFilter>().mesh  = GenerateMesh (segMov.angle, segMov.offset,rad);
 
 			yield return new WaitForSeconds(0.04f);								

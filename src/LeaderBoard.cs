@@ -16,6 +16,10 @@ public class LeaderBoard : MonoBehaviour {
 		if(SA.Common.Pattern.Singleton<UM_GameServiceManager>.Instance.ConnectionSate == UM_ConnectionState.CONNECTED)
 			OnPlayerConnected(); 
 	}
+	void OnDestroy() {
+		UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
+		UM_GameServiceManager.OnPlayerDisconnected -= OnPlayerDisconnected;
+	}
 	void OnPlayerConnected() {
 	
 

@@ -259,8 +259,9 @@ public class ShopManager : MonoBehaviour {
 				bgParticle.GetComponent<BackgroundParticles> ().Awake ();
 			}
 			DisplayScore ();
-			// LoadItems runs only after the slide finishes, which refreshes the sprites, the price
-			// and the button.
+			// The button stays off until LoadItems runs after the slide finishes, which refreshes
+			// the sprites, the price and the button.
+			unlocknowBut.GetComponent<Button> ().interactable = false;
 			StartCoroutine (ItemUnlockMovement (selectiveIndex));							//Moves the height item
 
 		} else {

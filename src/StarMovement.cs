@@ -123,9 +123,9 @@ public class StarMovement : MonoBehaviour {
 		if (died)
 			yield break;
 
-		// Rounded per-frame decrement of speed/80, e.g. speed 160 drops by 2 per frame and stops
-		// in about 80 frames.
-		int slowDownSpeed = Mathf.RoundToInt (starSpeed / 80);	//slow down speed  (calculated simply)
+		// Rounded per-frame decrement of speed/80, at least 1, e.g. speed 160 drops by 2 per frame
+		// and stops in about 80 frames.
+		int slowDownSpeed = Mathf.Max (1, Mathf.RoundToInt (starSpeed / 80));	//slow down speed  (calculated simply)
 		isStarSlow = true;										
 		do {
 			starSpeed -= slowDownSpeed;

@@ -45,6 +45,7 @@ namespace UnityEngine {
 		public static float Cos (float f) { return (float)Math.Cos (f); }
 		public static float Sin (float f) { return (float)Math.Sin (f); }
 		public static float Abs (float f) { return Math.Abs (f); }
+		public static int Max (int a, int b) { return Math.Max (a, b); }
 		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
 		public static float Clamp (float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static float Clamp01 (float value) { return Clamp (value, 0, 1); }

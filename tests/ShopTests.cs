@@ -42,7 +42,7 @@ public class ShopTests : Play {
 	[Fact]
 	public void UnlockSpendsStarsSelectsTheNextItemAndSlidesToIt () {
 		Shop (350, 0, 0);
-		Run ("click UnlockNow");
+		Run ("click UnlockNow", "click UnlockNow");
 		Assert.Equal (250, PlayerPrefs.GetInt ("Star"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("CurrentPlayer"));
 		string screen = Run ("wait 1");
