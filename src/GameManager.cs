@@ -236,17 +236,17 @@ public class GameManager : MonoBehaviour {
 			if (index == 0) {
 				// The lerp factor is 1 at the start and 0 on arrival, so the player ends at
 				// playerStartRad.
-				player.GetComponent<PlayerMovement> ().radius = Mathf.Lerp (playerStartRad, playerRad, (targetRad - rad) * 1 / (segmentDia + circleGap));
+				player.GetComponent<PlayerMovement> ().radius = Mathf.Lerp (playerStartRad, playerRad, (targetRad - rad) / (segmentDia + circleGap));
 			}
 			
 			if(rad <= secondRad)
 			{
-				segMat.SetColor("_BaseCol" ,new Color(segCol.r,segCol.g, segCol.b, Mathf.Lerp(1, 0,(targetRad - rad) * 1 / (segmentDia + circleGap))));
+				segMat.SetColor("_BaseCol" ,new Color(segCol.r,segCol.g, segCol.b, Mathf.Lerp(1, 0,(targetRad - rad) / (segmentDia + circleGap))));
 			
 			}
 			else if (Mathf.Pow(rad, 2) > Mathf.Pow(initialRadius + (noOfCircle -1) * (segmentDia + circleGap) , 2))
 			{
-				segMat.SetColor("_BaseCol" ,new Color(segCol.r,segCol.g, segCol.b, Mathf.Lerp(0, 1,(targetRad - rad) * 1 / (segmentDia + circleGap))));
+				segMat.SetColor("_BaseCol" ,new Color(segCol.r,segCol.g, segCol.b, Mathf.Lerp(0, 1,(targetRad - rad) / (segmentDia + circleGap))));
 			}
 			Destroy (seg.GetComponent<MeshFilter>().mesh);
 			seg.GetComponent<MeshFilter>().mesh  = GenerateMesh (segMov.angle, segMov.offset,rad);
@@ -288,7 +288,7 @@ public class GameManager : MonoBehaviour {
 	{
 		// Only the outer two rings get colliders.
 		for (int j = (segmentList.Count - 2 * noOfSegment); j < segmentList.Count; j++) {
-			GameObject seg = segmentList [j] as GameObject;
+			GameObject seg = segmentList [j];
 			Vector3[] edgeCollVertices = seg.GetComponent<MeshFilter> ().mesh.vertices;
 			Vector2[] points = new Vector2[edgeCollVertices.Length + 1];
 
@@ -299,9 +299,9 @@ public class GameManager : MonoBehaviour {
 					// the loop.
 					int ySize = ((i + 1) * 1f) / edgeCollVertices.Length <= 0.5f ? 0 : 1;
 					int vertexIndex = (edgeCollVertices.Length - 1) * ySize + i % (edgeCollVertices.Length / 2) * (1 - 2 * ySize);
-					points [i] = (Vector2)edgeCollVertices [vertexIndex];
+					points [i] = edgeCollVertices [vertexIndex];
 				} else {
-					points [i] = (Vector2)edgeCollVertices [0];
+					points [i] = edgeCollVertices [0];
 				}
 			}
 			// Waits one frame per segment, so the colliders come back one after another.
@@ -323,7 +323,7 @@ public class GameManager : MonoBehaviour {
 		do {
 			yield return new WaitForEndOfFrame();
 		} while (camShader.isFade);
-		UnityEngine.SceneManagement.SceneManager.LoadScene ("GameOver");
+		SceneManager.LoadScene ("GameOver");
 	}
 	void ScoreUpdate()
 	{

@@ -90,7 +90,7 @@ public class GameOver : MonoBehaviour {
 			ySpeed += gameOverAcc * Time.deltaTime;
 			xSpeed = gameOvrCurve.Evaluate (ySpeed);
 			ySpeed = Mathf.Clamp01(ySpeed);
-			(gameOverTxt).GetComponent<RectTransform> ().localScale = xSpeed * gameOvrScale;
+			gameOverTxt.GetComponent<RectTransform> ().localScale = xSpeed * gameOvrScale;
 
 			yield return new WaitForEndOfFrame();
 		} while(ySpeed <1);

@@ -27,7 +27,6 @@ public class ShopManager : MonoBehaviour {
 	int itemValue;
 	float swipeDist;
 	GameObject item;
-	int itemsVaue;
 	int selectiveIndex;
 	int totalItems;
 	float itemGap;
@@ -57,7 +56,7 @@ public class ShopManager : MonoBehaviour {
 		stationary = new Sprite[2][];
 
 		StationaryItems ();
-		selectionBg = Instantiate (selectionPrefab) as GameObject;
+		selectionBg = Instantiate (selectionPrefab);
 	}
 
 	void Start () 
@@ -75,7 +74,6 @@ public class ShopManager : MonoBehaviour {
 		if (Input.touchCount >= 1) 
 		{
 			touch = Input.GetTouch (0);
-			Vector3 currPos = Input.GetTouch (0).position;
 			if (touch.phase == TouchPhase.Moved) {
 				if (Mathf.Abs(touch.deltaPosition.x) > 2)
 				{
@@ -131,7 +129,7 @@ public class ShopManager : MonoBehaviour {
 		for (int i = 0; i < items.Length; i++) {
 			// Slots are spaced itemGap apart along x, e.g. slot 4 sits at the prefab x + 10.
 			itemPos = new Vector3 (itemPrefab.transform.position.x + itemGap * i, itemPrefab.transform.position.y, itemPrefab.transform.position.z);
-			items [i] = Instantiate (itemPrefab, itemPos, Quaternion.identity) as GameObject;
+			items [i] = Instantiate (itemPrefab, itemPos, Quaternion.identity);
 			// This name format is parsed back into an index when a slot is tapped.
 			items [i].name = "item" + i;
 			items [i].transform.parent = item.transform;
@@ -214,7 +212,7 @@ public class ShopManager : MonoBehaviour {
 			unlocknowBut.GetComponent<Button> ().interactable = true;
 		} else {
 			unlockNowText.text = "Locked ";
-			unlocknowBut.GetComponent<Button> ().interactable = false;;
+			unlocknowBut.GetComponent<Button> ().interactable = false;
 		}
 		// Label reads e.g. "Locked 120/300".
 		unlockNowText.text += PlayerPrefs.GetInt ("Star").ToString () + "/" + itemValue.ToString();							//Updates Current Star value

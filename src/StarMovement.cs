@@ -44,7 +44,7 @@ public class StarMovement : MonoBehaviour {
 	void Start() {
 		audSrc = GetComponent<AudioSource> ();
 		// Mute 1 gives volume 0; Mute 0 gives volume 1.
-		audSrc.volume = 1 - PlayerPrefs.GetInt ("Mute");;
+		audSrc.volume = 1 - PlayerPrefs.GetInt ("Mute");
 	}
 
 	void Update() {					

@@ -47,7 +47,6 @@ public class TutorialScript : MonoBehaviour {
 
 		if (Input.touchCount >= 1) {
 			touch = Input.GetTouch (0);
-			Vector3 currPos = Input.GetTouch (0).position;
 			if (touch.phase == TouchPhase.Began) {												//Finds the current sprite position
 				// The sprite name after its first 8 characters must parse as the page index. It is
 				// read only when the touch begins, so one swipe moves at most one page from that
