@@ -18,7 +18,7 @@ public class ShopManager : MonoBehaviour {
 
 	GameObject[] items;
 	Vector3 itemPos;
-	Sprite[][] stationary;
+	Sprite[][] itemSprites;
 	static int charUnlock;
 	static int themeUnlock;
 	GameObject selectionBg;
@@ -26,7 +26,7 @@ public class ShopManager : MonoBehaviour {
 	Vector3 startPos;
 	int itemValue;
 	float swipeDist;
-	GameObject item;
+	GameObject itemsParent;
 	int selectiveIndex;
 	int totalItems;
 	float itemGap;
@@ -53,9 +53,9 @@ public class ShopManager : MonoBehaviour {
 		selectionPrefab = Resources.Load ("Prefabs/Selection") as GameObject;
 		bgParticle = Resources.Load ("Prefabs/BG Particle") as GameObject;
 
-		stationary = new Sprite[2][];
+		itemSprites = new Sprite[2][];
 
-		StationaryItems ();
+		LoadItemSprites ();
 		selectionBg = Instantiate (selectionPrefab);
 	}
 
@@ -80,8 +80,8 @@ public class ShopManager : MonoBehaviour {
 					// Dragging moves the shared parent. The per-frame delta is clamped to ±20 and
 					// scaled by deltaTime, and the parent's x is kept within [-15, 0], which is
 					// six slots at a 2.5 gap.
-					item.transform.position += new Vector3 (Mathf.Clamp(touch.deltaPosition.x, -20f, 20f), 0f, 0f) * Time.deltaTime;
-					item.transform.position = new Vector3 (Mathf.Clamp(item.transform.position.x, -15f, 0f), item.transform.position.y, item.transform.position.z);
+					itemsParent.transform.position += new Vector3 (Mathf.Clamp(touch.deltaPosition.x, -20f, 20f), 0f, 0f) * Time.deltaTime;
+					itemsParent.transform.position = new Vector3 (Mathf.Clamp(itemsParent.transform.position.x, -15f, 0f), itemsParent.transform.position.y, itemsParent.transform.position.z);
 
 				}
 			}
@@ -124,36 +124,36 @@ public class ShopManager : MonoBehaviour {
 	{
 		items = new GameObject[totalItems];
 		// Empty parent, so a swipe moves all slots together.
-		item = new GameObject ();
-		item.name = "ItemsParent";
+		itemsParent = new GameObject ();
+		itemsParent.name = "ItemsParent";
 		for (int i = 0; i < items.Length; i++) {
 			// Slots are spaced itemGap apart along x, e.g. slot 4 sits at the prefab x + 10.
 			itemPos = new Vector3 (itemPrefab.transform.position.x + itemGap * i, itemPrefab.transform.position.y, itemPrefab.transform.position.z);
 			items [i] = Instantiate (itemPrefab, itemPos, Quaternion.identity);
 			// This name format is parsed back into an index when a slot is tapped.
 			items [i].name = "item" + i;
-			items [i].transform.parent = item.transform;
+			items [i].transform.parent = itemsParent.transform;
 		
 		}
 		LoadItems (0);  //At start of the scene, characters are loaded (0)
 	}
 
 	// Loads items from the resource folder
-	void StationaryItems()
+	void LoadItemSprites()
 	{
 		Object[] obj = Resources.LoadAll ("Textures/Characters", typeof(Sprite));
 		// Index 0 holds the circle, so loaded sprite i goes to i+1 and the length is the asset
 		// count + 1.
-		stationary [0] = new Sprite[obj.Length+1];
-		stationary [0] [0] = circleSpr;								//Adds Circle to 0th position
+		itemSprites [0] = new Sprite[obj.Length+1];
+		itemSprites [0] [0] = circleSpr;								//Adds Circle to 0th position
 		for (int i = 0; i < obj.Length; i++) {
-			stationary[0][i+1] = (Sprite)obj[i];
+			itemSprites[0][i+1] = (Sprite)obj[i];
 		}
 		obj = Resources.LoadAll ("Textures/Themes", typeof(Sprite));
-		stationary [1] = new Sprite[obj.Length+1];
-		stationary [1] [0] = circleSpr;
+		itemSprites [1] = new Sprite[obj.Length+1];
+		itemSprites [1] [0] = circleSpr;
 		for (int i = 0; i < obj.Length; i++) {
-			stationary [1] [i + 1] = (Sprite)obj [i];
+			itemSprites [1] [i + 1] = (Sprite)obj [i];
 		}
 	}
 
@@ -191,12 +191,12 @@ public class ShopManager : MonoBehaviour {
 
 		// Shifts the row so the selected slot comes to the parent's origin, e.g. selection 2 puts
 		// the parent at x = -5.
-		item.transform.position = new Vector3 (selectedItemVal * -itemGap, item.transform.position.y, item.transform.position.z);		//Item needs to be moved to current selection
+		itemsParent.transform.position = new Vector3 (selectedItemVal * -itemGap, itemsParent.transform.position.y, itemsParent.transform.position.z);		//Item needs to be moved to current selection
 
 		// Inclusive bound: an unlock count of n shows slots 0..n, so n must stay below the list
 		// length.
 		for (int i = 0; i <= unlockDataVal; i++) {												//Loads Items based on no unlock data
-			items[i].GetComponent<SpriteRenderer>().sprite = stationary[selectiveIndex][i];
+			items[i].GetComponent<SpriteRenderer>().sprite = itemSprites[selectiveIndex][i];
 			items [i].transform.localScale = new Vector3 (0.3f, 0.3f, 0.3f);
 		}
 
@@ -220,7 +220,7 @@ public class ShopManager : MonoBehaviour {
 
 		// Once every entry is unlocked the list length equals the unlock count + 1, and the button
 		// is hidden.
-		if (stationary [selectiveIndex].Length == (unlockDataVal + 1)) {
+		if (itemSprites [selectiveIndex].Length == (unlockDataVal + 1)) {
 			unlocknowBut.SetActive (false);																						//remove unlockBut if item 	value == max
 
 
@@ -260,7 +260,7 @@ public class ShopManager : MonoBehaviour {
 			// The button stays off until LoadItems runs after the slide finishes, which refreshes
 			// the sprites, the price and the button.
 			unlocknowBut.GetComponent<Button> ().interactable = false;
-			StartCoroutine (ItemUnlockMovement (selectiveIndex));							//Moves the height item
+			StartCoroutine (ItemUnlockMovement (selectiveIndex));							//Slides to the unlocked item
 
 		} else {
 			Debug.Log ("Buy Star");
@@ -286,7 +286,7 @@ public class ShopManager : MonoBehaviour {
 	}
 
 
-	//Transition height star item
+	//Slides the row to the unlocked item
 	IEnumerator ItemUnlockMovement(int selectiveIndex)			
 	{
 		// Slides the row left with a step growing by 0.01 each frame until its x reaches count ×
@@ -300,10 +300,10 @@ public class ShopManager : MonoBehaviour {
 		}
 		do {
 			diff += 0.01f;
-			item.transform.position = item.transform.position  + new Vector3 (-diff, item.transform.position.y, item.transform.position.z);
+			itemsParent.transform.position = itemsParent.transform.position  + new Vector3 (-diff, itemsParent.transform.position.y, itemsParent.transform.position.z);
 
 			yield return new WaitForEndOfFrame ();
-		} while(item.transform.position.x > count * -itemGap);
+		} while(itemsParent.transform.position.x > count * -itemGap);
 
 		LoadItems (selectiveIndex);
 
