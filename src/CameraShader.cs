@@ -3,7 +3,7 @@ using System.Collections;
 
 public class CameraShader : MonoBehaviour {
 	public Material mat;
-	float speed;
+	float transVal;
 	public float acc;
 	[HideInInspector]public bool isFade;
 
@@ -15,13 +15,13 @@ public class CameraShader : MonoBehaviour {
 	IEnumerator Fade () {
 		isFade = true;
 		do {
-			// acc is the rise of _TransVal per second: with acc 0.5, the fade takes 2 s. speed is
+			// acc is the rise of _TransVal per second: with acc 0.5, the fade takes 2 s. transVal is
 			// not reset, so re-enabling resumes from its last value.
-			speed += acc * Time.deltaTime;
-			speed = Mathf.Clamp01 (speed);
-			mat.SetFloat ("_TransVal", speed);
+			transVal += acc * Time.deltaTime;
+			transVal = Mathf.Clamp01 (transVal);
+			mat.SetFloat ("_TransVal", transVal);
 			yield return new WaitForEndOfFrame ();
-		} while (speed < 1);
+		} while (transVal < 1);
 		isFade = false;
 	}
 

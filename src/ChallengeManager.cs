@@ -148,7 +148,7 @@ public class ChallengeManager : MonoBehaviour {
 	public GameObject tarScoreImg;
 	IEnumerator BoxFade (int dir) {
 		// dir 1 slides the box in from 100 units above its place. dir -1 slides it back out.
-		float ySpeed = (dir == 1) ? 0: 1;
+		float progress = (dir == 1) ? 0: 1;
 		int acc = 2;
 		RectTransform boxTransform = challengeBox.GetComponent<RectTransform> ();
 		float min = boxTransform.anchoredPosition.y + 100;
@@ -156,12 +156,12 @@ public class ChallengeManager : MonoBehaviour {
 		challengeBox.SetActive (true);
 		for (;;) {
 			// At 2 units per second, each slide takes about 0.5 s.
-			ySpeed += dir * acc * Time.deltaTime;
-			float xSpeed = boxCurve.Evaluate (ySpeed);
+			progress += dir * acc * Time.deltaTime;
+			float curveValue = boxCurve.Evaluate (progress);
 			boxTransform.anchoredPosition = new Vector3 (
 				boxTransform.anchoredPosition.x,
-				Mathf.Lerp (min, max, xSpeed));
-			if (ySpeed < 0 || ySpeed > 1) {
+				Mathf.Lerp (min, max, curveValue));
+			if (progress < 0 || progress > 1) {
 				break;
 			}
 			yield return new WaitForEndOfFrame ();

@@ -3,8 +3,8 @@ using System.Collections;
 
 public class EndLessLoopText : MonoBehaviour {
 	public AnimationCurve endlessLoopText;
-	float ySpeed;
-	float xSpeed;
+	float progress;
+	float curveValue;
 	private float acc;
 	private float localScale;
 	public GameObject mainmenu;
@@ -25,12 +25,12 @@ public class EndLessLoopText : MonoBehaviour {
 	IEnumerator EndlessloopCurve()
 	{
 		do {
-			ySpeed += acc * Time.deltaTime;
-			xSpeed = endlessLoopText.Evaluate (ySpeed);
-			ySpeed = Mathf.Clamp01 (ySpeed);
-			transform.localScale = xSpeed * Vector3.one * localScale;
+			progress += acc * Time.deltaTime;
+			curveValue = endlessLoopText.Evaluate (progress);
+			progress = Mathf.Clamp01 (progress);
+			transform.localScale = curveValue * Vector3.one * localScale;
 			yield return new WaitForEndOfFrame();
-		} while(ySpeed <1);
+		} while(progress <1);
 		mainmenu.SetActive (true);
 	}
 }

@@ -297,8 +297,8 @@ public class GameManager : MonoBehaviour {
 					// The first half of the outline walks the inner rim forward, the second half
 					// walks the outer rim backward, and the final point repeats vertex 0 to close
 					// the loop.
-					int ySize = ((i + 1) * 1f) / edgeCollVertices.Length <= 0.5f ? 0 : 1;
-					int vertexIndex = (edgeCollVertices.Length - 1) * ySize + i % (edgeCollVertices.Length / 2) * (1 - 2 * ySize);
+					int row = ((i + 1) * 1f) / edgeCollVertices.Length <= 0.5f ? 0 : 1;
+					int vertexIndex = (edgeCollVertices.Length - 1) * row + i % (edgeCollVertices.Length / 2) * (1 - 2 * row);
 					points [i] = edgeCollVertices [vertexIndex];
 				} else {
 					points [i] = edgeCollVertices [0];

@@ -13,8 +13,8 @@ public class GameOver : MonoBehaviour {
 	public GameObject homeBut;
 	public GameObject watchVideoBut;
 	public Text starText;
-	float ySpeed;
-	float xSpeed;
+	float progress;
+	float curveValue;
 	Vector3 gameOvrScale;
 	Vector3 scoreScale;
 	Vector3 butScale;
@@ -87,15 +87,15 @@ public class GameOver : MonoBehaviour {
 		gameOverTxt.enabled = true;
 		do 
 		{
-			ySpeed += gameOverAcc * Time.deltaTime;
-			xSpeed = gameOvrCurve.Evaluate (ySpeed);
-			ySpeed = Mathf.Clamp01(ySpeed);
-			gameOverTxt.GetComponent<RectTransform> ().localScale = xSpeed * gameOvrScale;
+			progress += gameOverAcc * Time.deltaTime;
+			curveValue = gameOvrCurve.Evaluate (progress);
+			progress = Mathf.Clamp01(progress);
+			gameOverTxt.GetComponent<RectTransform> ().localScale = curveValue * gameOvrScale;
 
 			yield return new WaitForEndOfFrame();
-		} while(ySpeed <1);
-		ySpeed = 0;
-		xSpeed = 0;
+		} while(progress <1);
+		progress = 0;
+		curveValue = 0;
 		StartCoroutine (ScoreText ());
 	}
 	IEnumerator ScoreText()
@@ -104,16 +104,16 @@ public class GameOver : MonoBehaviour {
 		scoreTxt.enabled = true;
 		highScoreTxt.enabled = true;
 		do {
-			ySpeed += scoreAcc * Time.deltaTime;
-			xSpeed = gameOvrCurve.Evaluate (ySpeed);
-			ySpeed = Mathf.Clamp01(ySpeed);
-			highScoreTxt.GetComponent<RectTransform> ().localScale = xSpeed * scoreScale;
-			scoreTxt.GetComponent<RectTransform> ().localScale = xSpeed * scoreScale;
+			progress += scoreAcc * Time.deltaTime;
+			curveValue = gameOvrCurve.Evaluate (progress);
+			progress = Mathf.Clamp01(progress);
+			highScoreTxt.GetComponent<RectTransform> ().localScale = curveValue * scoreScale;
+			scoreTxt.GetComponent<RectTransform> ().localScale = curveValue * scoreScale;
 
 			yield return new WaitForEndOfFrame();
-		} while(ySpeed <1);
-		ySpeed = 0;
-		xSpeed = 0;
+		} while(progress <1);
+		progress = 0;
+		curveValue = 0;
 		StartCoroutine (Button ());
 	}
 	IEnumerator Button()
@@ -125,14 +125,14 @@ public class GameOver : MonoBehaviour {
 		// The video button is shown but stays at its saved scale instead of animating.
 		watchVideoBut.SetActive (true);
 		do {
-			ySpeed += butAcc * Time.deltaTime;
-			xSpeed = gameOvrCurve.Evaluate (ySpeed);
-			ySpeed = Mathf.Clamp01(ySpeed);
-			retryBut.GetComponent<RectTransform> ().localScale = xSpeed * butScale;
-			shareBut.GetComponent<RectTransform> ().localScale = xSpeed * butScale;
-			homeBut.GetComponent<RectTransform> ().localScale = xSpeed * butScale;
+			progress += butAcc * Time.deltaTime;
+			curveValue = gameOvrCurve.Evaluate (progress);
+			progress = Mathf.Clamp01(progress);
+			retryBut.GetComponent<RectTransform> ().localScale = curveValue * butScale;
+			shareBut.GetComponent<RectTransform> ().localScale = curveValue * butScale;
+			homeBut.GetComponent<RectTransform> ().localScale = curveValue * butScale;
 			yield return new WaitForEndOfFrame();
-		} while(ySpeed <1);
+		} while(progress <1);
 	}
 	void UIDisable(bool isActive)
 	{

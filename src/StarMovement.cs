@@ -22,8 +22,7 @@ public class StarMovement : MonoBehaviour {
 	Color starCol;
 	bool isStarSlow;
 	public AnimationCurve starDestCurve;
-	float ySpeed;
-	float xSpeed;
+	float progress;
 	float acc;
 	bool died;
 	AudioSource audSrc;
@@ -142,14 +141,14 @@ public class StarMovement : MonoBehaviour {
 		Vector3 startPos = transform.position;
 		acc = 2f;
 		do {
-			// ySpeed is progress from 0 to 1 and grows by 2 per second, so the flight takes about
+			// progress runs from 0 to 1 and grows by 2 per second, so the flight takes about
 			// 0.5 s while alpha drops from 0.5 to 0.
-			ySpeed += acc * Time.deltaTime;
-			starMat.SetColor ("_BaseCol", new Color (starCol.r, starCol.g, starCol.b, Mathf.Lerp (0.5f, 0, ySpeed)));		//Material alpha change
-			transform.position = Vector3.Lerp (startPos, gm.starRectWorPos, starDestCurve.Evaluate (ySpeed));		//star movement
+			progress += acc * Time.deltaTime;
+			starMat.SetColor ("_BaseCol", new Color (starCol.r, starCol.g, starCol.b, Mathf.Lerp (0.5f, 0, progress)));		//Material alpha change
+			transform.position = Vector3.Lerp (startPos, gm.starRectWorPos, starDestCurve.Evaluate (progress));		//star movement
 
 			yield return new WaitForEndOfFrame ();
-		} while(ySpeed < 1f);
+		} while(progress < 1f);
 
 		// The count is raised only after the star reaches the counter.
 		gm.starCount += 1;

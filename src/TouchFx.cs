@@ -31,8 +31,8 @@ public class TouchFx : MonoBehaviour {
 		float currentTime = 0;
 		float acc = 3f;
 		do {
-			float ySize = curve.Evaluate (currentTime);
-			transform.localScale = startScale * ySize;
+			float scale = curve.Evaluate (currentTime);
+			transform.localScale = startScale * scale;
 
 			// At 3 per second the curve is sampled from 0 to 1 over about a third of a second.
 			currentTime += acc * Time.deltaTime;
