@@ -276,10 +276,10 @@ public class GameManager : MonoBehaviour {
 	}		
 	void CreatePlayer ()
 	{
-		// Assumes three segments per ring: the last three list entries are the outer ring, and the
-		// player starts centred in the gap between its first and second segment.
-		lastCircFirSegAngle = segmentList [segmentList.Count - 3].GetComponent<SegmentMovement> ().angle;
-		lastCirSecondSegOffset = 360 - (segmentList [segmentList.Count - 2].GetComponent<SegmentMovement> ().offset);
+		// The last noOfSegment list entries are the outer ring; the player starts centred in the
+		// gap between its first and second segment.
+		lastCircFirSegAngle = segmentList [segmentList.Count - noOfSegment].GetComponent<SegmentMovement> ().angle;
+		lastCirSecondSegOffset = 360 - (segmentList [segmentList.Count - noOfSegment + 1].GetComponent<SegmentMovement> ().offset);
 		playerAngle = (lastCircFirSegAngle - lastCirSecondSegOffset) / 2f;
 		player = Instantiate (playerPrefab);
 		player.name = "Player";

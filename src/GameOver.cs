@@ -47,7 +47,7 @@ public class GameOver : MonoBehaviour {
 		scoreAcc = 2;
 		butAcc = 2;
 		StartCoroutine (GameOverText ());
-		LeaderBoardScoreSummision ();
+		LeaderBoardScoreSubmission ();
 		starText.text = PlayerPrefs.GetInt ("Star").ToString ();
 
 	}
@@ -149,7 +149,7 @@ public class GameOver : MonoBehaviour {
 		audSrc.clip = clickSound[value];
 		audSrc.Play ();
 	}
-	void LeaderBoardScoreSummision()
+	void LeaderBoardScoreSubmission()
 	{
 		SA.Common.Pattern.Singleton<UM_GameServiceManager> .Instance.SubmitScore (leaderBoardId, GameManager.score);
 	}
